@@ -1,0 +1,62 @@
+namespace XAct.Collections.Comparers
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public class FuncComparer<T> : IEqualityComparer<T>
+    {
+        private readonly Func<T, T, bool> _comparer;
+        private readonly Func<T, object> _keyExtractor;
+
+        public FuncComparer(Func<T, object> keyExtractor) :
+            this(keyExtractor, null)
+        {
+        }
+
+        public FuncComparer(Func<T, T, bool> comparer) :
+            this(null, comparer)
+        {
+        }
+
+        public FuncComparer(Func<T, object> keyExtractor, Func<T, T, bool> comparer)
+        {
+            _keyExtractor = keyExtractor;
+            _comparer = comparer;
+        }
+
+        public bool Equals(T x, T y)
+        {
+            if (_comparer != null)
+            {
+                return _comparer(x, y);
+            }
+            object first = _keyExtractor(x);
+            if (first is IEnumerable<object>)
+            {
+                return ((IEnumerable<object>)first).SequenceEqual((IEnumerable<object>)_keyExtractor(y));
+            }
+            else
+            {
+                return first.Equals(_keyExtractor(y));
+            }
+        }
+
+        public int GetHashCode(T obj)
+        {
+            if (_keyExtractor == null)
+            {
+                return obj.ToString().ToLower().GetHashCode();
+            }
+            object test = _keyExtractor(obj);
+            if (test is IEnumerable<object>)
+            {
+                return (int)((IEnumerable<object>)test).Aggregate((object)0, (x, y) => x.GetHashCode() ^ y.GetHashCode());
+            }
+            else
+            {
+                return test.GetHashCode();
+            }
+        }
+    }
+}

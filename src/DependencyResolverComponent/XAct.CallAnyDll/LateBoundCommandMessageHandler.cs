@@ -1,0 +1,46 @@
+using System;
+using System.Reflection;
+using XAct.Commands;
+
+namespace XAct
+{
+    public class LateBoundCommandMessageHandler : CommandMessageHandlerBase<IHasLateBoundCommandMessage, ICommandResponse>
+    {
+        private Assembly _assembly;
+        private Type _classType;
+        private MethodInfo _targetMethod;
+        private IHasAssemblyAndTypeAndMethodNamesAndParameters _lastCommand;
+
+        public override void Execute(IHasLateBoundCommandMessage commandMessage)
+        {
+            var asNameTypeMethodParams = commandMessage as IHasAssemblyAndTypeAndMethodNamesAndParameters;
+
+            if (!FindElements(asNameTypeMethodParams))
+            {
+                throw new ArgumentException("commandMessage");
+            }
+
+            _targetMethod.Invoke(null, asNameTypeMethodParams.Parameters);
+        }
+
+        private bool FindElements(IHasAssemblyAndTypeAndMethodNamesAndParameters lateBoundCommandMessage)
+        {
+
+            if (_lastCommand != lateBoundCommandMessage)
+            {
+                _targetMethod = null;
+                try
+                {
+                    _assembly = Assembly.Load(lateBoundCommandMessage.AssemblyName);
+                    _classType = _assembly.GetType(lateBoundCommandMessage.TypeFullName);
+                    _targetMethod = _classType.GetMethod(lateBoundCommandMessage.MethodName);
+                }
+                catch
+                {
+                }
+                _lastCommand = lateBoundCommandMessage;
+            }
+            return _targetMethod != null;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace XAct
+{
+    public interface IHasResourceKeyReadOnly
+    {
+        string ResourceKey { get; }
+    }
+}

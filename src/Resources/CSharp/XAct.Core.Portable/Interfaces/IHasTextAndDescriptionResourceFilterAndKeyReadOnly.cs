@@ -1,0 +1,7 @@
+namespace XAct
+{
+    public interface IHasTextAndDescriptionResourceFilterAndKeyReadOnly : IHasResourceFilterAndKeyReadOnly, IHasResourceKeyReadOnly, IHasResourceFilterReadOnly
+    {
+        string DescriptionResourceKey { get; }
+    }
+}

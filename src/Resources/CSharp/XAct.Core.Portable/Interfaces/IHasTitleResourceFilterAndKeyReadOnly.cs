@@ -1,0 +1,7 @@
+namespace XAct
+{
+    public interface IHasTitleResourceFilterAndKeyReadOnly : IHasResourceFilterReadOnly
+    {
+        string TitleResourceKey { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace XAct
+{
+    public interface IHasUseResourceFilterAndKeyReadOnly
+    {
+        bool UseResourceFilterAndKey { get; }
+    }
+}

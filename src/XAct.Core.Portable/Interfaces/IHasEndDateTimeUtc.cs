@@ -1,0 +1,8 @@
+using System;
+namespace XAct
+{
+    public interface IHasEndDateTimeUtc
+    {
+        DateTime? EndDateUtc { get; set; }
+    }
+}

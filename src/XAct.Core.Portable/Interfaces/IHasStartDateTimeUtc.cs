@@ -1,0 +1,9 @@
+using System;
+
+namespace XAct
+{
+    public interface IHasStartDateTimeUtc
+    {
+        DateTime? StartDateUtc { get; set; }
+    }
+}

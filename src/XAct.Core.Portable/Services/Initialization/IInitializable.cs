@@ -1,0 +1,7 @@
+namespace XAct.Initialization
+{
+    public interface IInitializable
+    {
+        void Initialize();
+    }
+}

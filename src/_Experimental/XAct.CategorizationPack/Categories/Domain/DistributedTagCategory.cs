@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.Serialization;
+using XAct.Data.Distribution;
+using XAct.Data.Distribution.Implementations;
+using XAct.Data.Distribution.Implementations.Serialization;
+using XAct.Data.Distribution.Implementations.ValueTypes;
+
+namespace XAct.Categorization
+{
+    [DataContract(Namespace = "http://vendor.example/contracts/")]
+    public class DistributedTagCategory : IHasDistributedGuidIdAndTimestamp, IHasDistributedGuidId, IHasApplicationTennantId, IHasTitle, IHasEnabled, IHasOrder
+    {
+        [DataMember]
+        public Guid ApplicationTennantId { get; set; }
+
+        [DataMember]
+        public Guid Id { get; set; }
+        [DataMember]
+        public virtual byte[] Timestamp { get; set; }
+
+        [DataMember]
+        public bool Enabled { get; set; }
+
+        [DataMember]
+        public int Order { get; set; }
+
+        [DataMember]
+        public string Title { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace XAct.Data.DataSources
+{
+    public interface IDataSourceService 
+    {
+        IDataSource GetDataSourceConnector(Guid dataSourceId);
+    }
+}
