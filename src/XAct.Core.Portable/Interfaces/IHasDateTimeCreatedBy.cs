@@ -1,0 +1,10 @@
+namespace XAct
+{
+    /// <summary>
+    /// Contract for an entity that records who created it.
+    /// </summary>
+    public interface IHasDateTimeCreatedBy
+    {
+        string CreatedBy { get; set; }
+    }
+}

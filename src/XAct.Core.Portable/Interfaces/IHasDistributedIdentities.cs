@@ -1,0 +1,9 @@
+namespace XAct
+{
+    /// <summary>
+    /// Marker for an entity identified across machines.
+    /// </summary>
+    public interface IHasDistributedIdentities
+    {
+    }
+}

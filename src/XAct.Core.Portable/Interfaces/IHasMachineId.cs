@@ -1,0 +1,10 @@
+namespace XAct
+{
+    /// <summary>
+    /// Contract for an entity that records the machine it was created on.
+    /// </summary>
+    public interface IHasMachineId
+    {
+        string MachineId { get; set; }
+    }
+}

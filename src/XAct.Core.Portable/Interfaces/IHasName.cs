@@ -1,0 +1,10 @@
+namespace XAct
+{
+    /// <summary>
+    /// Contract for an entity with a settable name.
+    /// </summary>
+    public interface IHasName
+    {
+        string Name { get; set; }
+    }
+}

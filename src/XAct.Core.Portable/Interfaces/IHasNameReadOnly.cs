@@ -1,0 +1,10 @@
+namespace XAct
+{
+    /// <summary>
+    /// Contract for an entity with a readable name.
+    /// </summary>
+    public interface IHasNameReadOnly
+    {
+        string Name { get; }
+    }
+}

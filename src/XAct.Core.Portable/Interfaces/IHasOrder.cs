@@ -1,0 +1,10 @@
+namespace XAct
+{
+    /// <summary>
+    /// Contract for an entity with a display or processing order.
+    /// </summary>
+    public interface IHasOrder
+    {
+        int Order { get; set; }
+    }
+}
