@@ -50,10 +50,9 @@ namespace XAct.Commands
             {
                 QueuedCommandMessage queuedCommandMessage = this._queue.Dequeue();
 
-                ICommandMessageHandler<ICommandMessage, ICommandResponse> handler =
+                object handler =
                     DependencyResolver.Current.GetInstance(
-                        queuedCommandMessage.CommandHandlerType, true)
-                    as ICommandMessageHandler<ICommandMessage, ICommandResponse>;
+                        queuedCommandMessage.CommandHandlerType, true);
 
                 ICommandResponse commandResponse;
 
@@ -74,13 +73,13 @@ namespace XAct.Commands
             }
         }
 
-        private  bool TryExecute(ICommandMessageHandler<ICommandMessage, ICommandResponse> commandMessageHandler, ICommandMessage commandMessage, out ICommandResponse commandResponse)
+        private  bool TryExecute(dynamic commandMessageHandler, ICommandMessage commandMessage, out ICommandResponse commandResponse)
         {
             
 
             try
             {
-                commandMessageHandler.Execute(commandMessage);
+                commandMessageHandler.Execute((dynamic)commandMessage);
                 commandResponse = null;
                 return true;
             }
