@@ -1,9 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using XAct.Data.Distribution;
-using XAct.Data.Distribution.Implementations;
-using XAct.Data.Distribution.Implementations.Serialization;
-using XAct.Data.Distribution.Implementations.ValueTypes;
 
 namespace XAct.Categorization
 {

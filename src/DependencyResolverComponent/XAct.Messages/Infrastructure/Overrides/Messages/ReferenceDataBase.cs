@@ -1,6 +1,4 @@
 using System.Runtime.Serialization;
-using XAct.Data.Distribution.Implementations;
-using XAct.Data.Distribution.Implementations.Serialization;
 
 namespace XAct.Messages
 {
