@@ -616,7 +616,7 @@ namespace XAct
                 return attribute;
             }
 
-            foreach(Type parentType in type.DeclaringType.GetParentTypes())
+            foreach(Type parentType in type.GetParentTypes())
             {
                 attribute = parentType.GetCustomAttribute<TAttribute>();
                 if (attribute != null)
@@ -644,7 +644,7 @@ namespace XAct
                 return attributes;
             }
 
-            foreach(Type parentType in type.DeclaringType.GetParentTypes())
+            foreach(Type parentType in type.GetParentTypes())
             {
                 attributes = parentType.GetCustomAttributes(typeof (TAttribute), true) as TAttribute[];
                 if ((attributes != null) && (attributes.Length > 0))
@@ -1099,7 +1099,7 @@ namespace XAct
             }
 
             var excludeList = new List<Type>();
-            excludeList.Add(exclude);
+            excludeList.AddRange(exclude);
 
             var root = new TreeNode<NodeTypeWrapper>(new NodeTypeWrapper(type));
 
