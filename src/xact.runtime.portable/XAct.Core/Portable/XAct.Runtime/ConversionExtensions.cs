@@ -25,7 +25,7 @@ namespace XAct
         }
         public static char[] ByteArrayToCharArray(this byte[] bytesArray)
         {
-            return (bytesArray == null) ? default(char[]) : bytesArray.ToString().ToCharArray();
+            return (bytesArray == null) ? default(char[]) : Array.ConvertAll(bytesArray, b => (char)b);
         }
         public static string ByteArrayToBase64(byte[] bytesArray)
         {
