@@ -55,6 +55,7 @@ namespace XAct.Tests
                 new Person {Name = "Bo", Age = 30}
             };
 
+        // Job 1
         [Fact]
         public void Job01_NaturalOrderSortsBothWays()
         {
@@ -67,6 +68,7 @@ namespace XAct.Tests
             Assert.Equal(new[] {"c", "b", "a"}, list.Cast<string>());
         }
 
+        // Job 2
         [Fact]
         public void Job02_SortsByPropertyNames()
         {
@@ -81,6 +83,7 @@ namespace XAct.Tests
             Assert.Throws<ArgumentException>(() => new GenericComparer<Person>("Height"));
         }
 
+        // Job 3
         [Fact]
         public void Job03_SortsListsByInnerPositions()
         {
@@ -93,6 +96,7 @@ namespace XAct.Tests
             Assert.Equal("c b a", string.Join(" ", rows.Select(r => r[0])));
         }
 
+        // Job 4
         [Fact]
         public void Job04_ComparesVersionsOnTheFirstThreePositionsBothHave()
         {
@@ -104,6 +108,7 @@ namespace XAct.Tests
             Assert.Equal(0, comparer.Compare(new[] {1, 2}, new[] {1, 2, 7}));
         }
 
+        // Job 5
         [Fact]
         public void Job05_EqualityByKeyOrFunction()
         {
@@ -114,6 +119,7 @@ namespace XAct.Tests
             Assert.Equal(new[] {"a", "b"}, names.Distinct(new FuncComparer<string>((x, y) => string.Equals(x, y, StringComparison.OrdinalIgnoreCase))));
         }
 
+        // Job 6
         [Fact]
         public void Job06_HashSetCollectionHoldsNoDuplicates()
         {
@@ -127,6 +133,7 @@ namespace XAct.Tests
             Assert.Equal(new[] {null, "a"}, array);
         }
 
+        // Job 7
         [Fact]
         public void Job07_CovariantCollectionExposesItsItemsAsAnotherType()
         {
@@ -145,6 +152,7 @@ namespace XAct.Tests
             Assert.Throws<ArgumentNullException>(() => animals.Add(null));
         }
 
+        // Job 8
         [Fact]
         public void Job08_ObjectWrapperCollectionShowsEntitiesThroughWrappers()
         {

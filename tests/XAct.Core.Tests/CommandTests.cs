@@ -74,6 +74,7 @@ namespace XAct.Tests
             DependencyResolver.Current.RegisterServiceBindingInIoC<ICommandMessageHandler<FailMessage, ICommandResponse>, FailHandler>();
         }
 
+        // Job 9
         [Fact]
         public void Job09_ADispatchedTraceCommandIsTraced()
         {
@@ -87,11 +88,12 @@ namespace XAct.Tests
             }
         }
 
+        // Job 10
         [Fact]
         public void Job10_AQueuedChainRunsEachMessageThroughItsHandler()
         {
             RecordHandler.Records.Clear();
-            var dispatcher = new CommandMessageDispatcher();
+            var dispatcher = (CommandMessageDispatcher) DependencyResolver.Current.GetInstance<ICommandMessageDispatcher>(true);
             dispatcher.Add(new FailMessage());
             dispatcher.Add(new RecordMessage {Text = "after failure"});
             dispatcher.Add<ITraceCommandMessage>(new TraceCommandMessage {Message = "queued"});
@@ -122,6 +124,7 @@ namespace XAct.Tests
             Assert.Equal(new[] {"first"}, RecordHandler.Records);
         }
 
+        // Job 11
         [Fact]
         public void Job11_ALateBoundCommandCallsTheNamedStaticMethod()
         {
@@ -146,6 +149,7 @@ namespace XAct.Tests
             Assert.Throws<ArgumentException>(() => handler.Execute(message));
         }
 
+        // Job 12
         [Fact]
         public void Job12_CommandResponsesAndResults()
         {

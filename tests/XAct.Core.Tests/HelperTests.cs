@@ -11,6 +11,7 @@ namespace XAct.Tests
 {
     public class HelperTests
     {
+        // Job 31
         [Fact]
         public void Job31_NewEntitiesHaveADistributedIdAndAreEnabled()
         {
@@ -26,6 +27,7 @@ namespace XAct.Tests
             Assert.Equal("[Resource:key/filter, ArgCount:2]", new MessageCodeMetadata("filter", "key", 2).ToString());
         }
 
+        // Job 32
         [Fact]
         public void Job32_PredicatesAreCombined()
         {
@@ -41,6 +43,7 @@ namespace XAct.Tests
             Assert.Equal(new[] {0, 1}, Enumerable.Range(0, 7).Where(ExpressionExtensions.PredicateBuilder.False<int>().Or(x => x < 2).Compile()));
         }
 
+        // Job 33
         [Fact]
         public void Job33_SmallHelpers()
         {

@@ -51,6 +51,7 @@ namespace XAct.Tests
             get { return DependencyResolver.Current; }
         }
 
+        // Job 13
         [Fact]
         public void Job13_EveryDefaultBindingIsResolvedAndCallersBindTheirOwn()
         {
@@ -98,6 +99,7 @@ namespace XAct.Tests
             Assert.NotSame(dispatcher, otherThreads);
         }
 
+        // Job 14
         [Fact]
         public void Job14_TheUnitOfWorkIsMadeByTheFactoryAndKeptForTheContext()
         {
@@ -123,6 +125,7 @@ namespace XAct.Tests
             Assert.Same(replacement, service.GetCurrent());
         }
 
+        // Job 15
         [Fact]
         public void Job15_TheClockIsOffsetAndReset()
         {
@@ -145,12 +148,14 @@ namespace XAct.Tests
             Assert.InRange(dateTimeService.NowUTC, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
         }
 
+        // Job 16
         [Fact]
         public void Job16_TheApplicationTennantIsGiven()
         {
             Assert.Equal(Guid.Empty, Resolver.GetInstance<IApplicationTennantService>(true).Get());
         }
 
+        // Job 17
         [Fact]
         public void Job17_ThePrincipalIsKeptForTheContext()
         {
@@ -173,6 +178,7 @@ namespace XAct.Tests
             Assert.Equal("bob", service.CurrentIdentityIdentifier);
         }
 
+        // Job 18
         [Fact]
         public void Job18_TheDeviceIdHashesSaltDomainAndMachine()
         {
@@ -199,6 +205,7 @@ namespace XAct.Tests
             Assert.Null(environment.HttpContext);
         }
 
+        // Job 19
         [Fact]
         public void Job19_ProductInformationFallsThroughResellerOwnerAndDeveloper()
         {
@@ -224,6 +231,7 @@ namespace XAct.Tests
             }
         }
 
+        // Job 20
         [Fact]
         public void Job20_DictionaryHelpers()
         {

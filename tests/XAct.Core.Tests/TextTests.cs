@@ -14,6 +14,7 @@ namespace XAct.Tests
 
     public class TextTests
     {
+        // Job 21
         [Fact]
         public void Job21_DetectsTheCsvSeparatorOutsideQuotes()
         {
@@ -25,6 +26,7 @@ namespace XAct.Tests
             Assert.Throws<ArgumentNullException>(() => ((TextReader) null).DetectCSVSeparator(1, separators));
         }
 
+        // Job 22
         [Fact]
         public void Job22_StreamAndTextIO()
         {
@@ -56,6 +58,7 @@ namespace XAct.Tests
             Assert.Contains("<Text>yo</Text>", string.Join("", lines));
         }
 
+        // Job 23
         [Fact]
         public void Job23_StringArraysAreValidatedAndJoined()
         {
@@ -72,6 +75,7 @@ namespace XAct.Tests
             Assert.Equal("a-b", new List<string> {"a", "b"}.JoinSafely("-"));
         }
 
+        // Job 24
         [Fact]
         public void Job24_RegularExpressions()
         {

@@ -65,6 +65,7 @@ namespace XAct.Tests
 
     public class TypeTests
     {
+        // Job 25
         [Fact]
         public void Job25_TypeInspection()
         {
@@ -98,6 +99,7 @@ namespace XAct.Tests
             Assert.False(typeof(Greeter).EnsureAllPublicMethodsAreMarkedVirtual());
         }
 
+        // Job 26
         [Fact]
         public void Job26_TypeHierarchy()
         {
@@ -141,6 +143,7 @@ namespace XAct.Tests
             Assert.Throws<ArgumentNullException>(() => typeof(Base).AssignableFrom(null));
         }
 
+        // Job 27
         [Fact]
         public void Job27_Attributes()
         {
@@ -167,6 +170,7 @@ namespace XAct.Tests
             Assert.Empty(secret.GetAttributesRecursively(typeof(AuthorizationByAOPAttribute), false));
         }
 
+        // Job 28
         [Fact]
         public void Job28_PropertyAccessors()
         {
@@ -191,6 +195,7 @@ namespace XAct.Tests
             Assert.False(property("GetOnly").IsSetterPublic());
         }
 
+        // Job 29
         [Fact]
         public void Job29_Serialization()
         {
@@ -231,6 +236,7 @@ namespace XAct.Tests
             Assert.Equal(2, metadata.ArgumentCount);
         }
 
+        // Job 30
         [Fact]
         public void Job30_ParsingAndConversion()
         {
