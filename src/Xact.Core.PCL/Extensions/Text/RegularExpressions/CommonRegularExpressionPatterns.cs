@@ -13,7 +13,7 @@ namespace XAct.Text.RegularExpressions
             /// <summary>
             /// An ISO date: yyyy-MM-dd.
             /// </summary>
-            public const string DateValidation = @"^\d{4}-(0[1-9]|1[0-2])-(0[1-9]|[12]\d|3[01])$";
+            public const string DateValidation = @"^[0-9]{4}-(0[1-9]|1[0-2])-(0[1-9]|[12][0-9]|3[01])$";
         }
 
         /// <summary>
@@ -24,12 +24,12 @@ namespace XAct.Text.RegularExpressions
             /// <summary>
             /// An integer, optionally signed.
             /// </summary>
-            public const string IntFragment = @"^[-+]?\d+$";
+            public const string IntFragment = @"^[-+]?[0-9]+$";
 
             /// <summary>
             /// An unsigned integer.
             /// </summary>
-            public const string UIntFragment = @"^\d+$";
+            public const string UIntFragment = @"^[0-9]+$";
 
             /// <summary>
             /// A C# identifier.
