@@ -212,7 +212,7 @@ namespace XAct.Tests
             var configuration = Resolver.GetInstance<IProductInformationServiceConfiguration>(true);
             try
             {
-                configuration.DeveloperInformation = new ProductInformation {CompanyName = "Dev Co", ProductName = "Tool"};
+                configuration.DeveloperInformation = new ProductInformation {CompanyName = "Dev Co", ProductName = "Tool", ResourceFilter = "Dev"};
                 configuration.OwnerInformation = new ProductInformation {CompanyName = "Owner Co"};
                 configuration.ResellerInformation = new ProductInformation();
 
@@ -220,6 +220,7 @@ namespace XAct.Tests
 
                 Assert.Equal("Owner Co", service.CompanyName());
                 Assert.Equal("Dev Co", service.CompanyName(ProductInformationType.Developer));
+                Assert.Equal("Dev", service.ResourceFilter(ProductInformationType.Developer));
                 Assert.Equal("Tool", service.ProductName());
                 Assert.Equal("Tool", service.ProductDisplayTitleResourceKey(ProductInformationType.Owner));
                 Assert.Null(service.ProductAPIUpdatesAvailableEndpointResourceKey());

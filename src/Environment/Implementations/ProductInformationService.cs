@@ -59,7 +59,7 @@ namespace XAct.Environment.Implementations
         public string ResourceFilter(ProductInformationType productInformationType =
             ProductInformationType.Default)
         {
-            return FallthruValue(m => m.ResourceFilter, ProductInformationType.Default);
+            return FallthruValue(m => m.ResourceFilter, productInformationType);
         }
 
 
