@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Principal;
@@ -236,8 +237,9 @@ namespace XAct.Tests
         [Fact]
         public void Job20_DictionaryHelpers()
         {
-            IDictionary loose = new Hashtable {{"Alpha", 1}, {"beta", 2}};
+            IDictionary loose = new ListDictionary {{"beta", 2}, {"Alpha", 1}};
             Assert.Equal(1, loose.GetValue("ALPHA", true));
+            Assert.Equal(1, loose.GetValue("alpha", true, "beta"));
             Assert.Equal(2, loose.GetValue("gamma", true, "BETA"));
             Assert.Equal(2, loose.GetValue("gamma", false, "beta"));
             Assert.Null(loose.GetValue("alpha", false));

@@ -64,10 +64,14 @@ namespace XAct
                 {
                     string key = ((string)entry.Key).ToUpper();
 
-                    if ((key == tag.ToString()) || (key == alternateTag.ToString()))
+                    if (key == tag.ToString())
                     {
                         result = entry.Value;
                         break;
+                    }
+                    if (key == alternateTag.ToString())
+                    {
+                        result = entry.Value;
                     }
                 }
             }
