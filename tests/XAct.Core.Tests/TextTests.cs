@@ -68,7 +68,8 @@ namespace XAct.Tests
             Assert.Throws<ArgumentNullException>(() => ((string[]) null).StringArrayNotNullOrEmpty("names"));
             Assert.Throws<ArgumentException>(() => new string[0].StringArrayNotNullOrEmpty("names"));
             Assert.Throws<ArgumentException>(() => new[] {"a", " "}.StringArrayNotNullOrEmpty("names"));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new[] {"abc"}.IsNotNullOrEmpty("names", 1, 2));
+            Assert.Throws<ArgumentException>(() => new[] {"a", null}.StringArrayNotNullOrEmpty("names"));
+            Assert.Equal("names", Assert.Throws<ArgumentOutOfRangeException>(() => new[] {"abc"}.IsNotNullOrEmpty("names", 1, 2)).ParamName);
 
             Assert.Equal(string.Empty, ((string[]) null).JoinSafely("-"));
             Assert.Equal("a,b", new[] {"a", "b"}.JoinSafely(null));

@@ -45,7 +45,7 @@ namespace XAct
             }
             foreach(var arg in argumentArray)
             {
-                var test = arg.Trim();
+                var test = (arg ?? string.Empty).Trim();
 
                 if(string.IsNullOrEmpty(test))
                 {
@@ -53,7 +53,7 @@ namespace XAct
                 }
                 if(test.Length>maxStringLength && maxStringLength>0)
                 {
-                    throw new ArgumentOutOfRangeException("One_of_array_item_reach_its_max_length {0}".FormatStringExceptionCulture(maxStringLength), argumentName);
+                    throw new ArgumentOutOfRangeException(argumentName, "One_of_array_item_reach_its_max_length {0}".FormatStringExceptionCulture(maxStringLength));
                 }
             }
         }
