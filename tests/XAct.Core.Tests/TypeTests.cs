@@ -94,6 +94,8 @@ namespace XAct.Tests
             Assert.Equal("Dictionary<String, List<Int32>>", typeof(Dictionary<string, List<int>>).GetName());
             Assert.Equal("Int32[]", typeof(int[]).GetName());
             Assert.Equal("XAct.Tests.Holder", typeof(Holder).GetName(true));
+            Assert.Equal("System.String[]", typeof(string[]).GetName(true));
+            Assert.Equal("System.Collections.Generic.List<System.Int32>", typeof(List<int>).GetName(true));
             Assert.Equal("System.Collections.Generic.List<System.Int32>", typeof(List<int>).FullNameHack());
             Assert.True(typeof(Person).EnsureAllPublicMethodsAreMarkedVirtual());
             Assert.False(typeof(Greeter).EnsureAllPublicMethodsAreMarkedVirtual());

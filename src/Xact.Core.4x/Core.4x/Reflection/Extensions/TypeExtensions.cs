@@ -1218,7 +1218,7 @@ namespace XAct
             var sb = new StringBuilder();
             if (type.IsArray){
                 //shorten name to just end with:'[]'
-                var name = type.GetElementType().GetName() + "[]";
+                var name = type.GetElementType().GetName(keepFullNames) + "[]";
                 return name;
             }
             else if (!type.IsGenericType)
@@ -1232,7 +1232,7 @@ namespace XAct
                 var innerTypes = new StringBuilder();
                 foreach(Type t in type.GetGenericArguments())
                 {
-                    var tArg = t.GetName();
+                    var tArg = t.GetName(keepFullNames);
                     if (innerTypes.Length>0)
                     {
                         innerTypes.AppendFormat(", {0}", tArg);
