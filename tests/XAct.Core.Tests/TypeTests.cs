@@ -38,6 +38,12 @@ namespace XAct.Tests
         public override string Secret { get; set; }
     }
 
+    public class SecuredGrandChild : SecuredChild
+    {
+        [AuthorizationByAOP(Name = "grandchild")]
+        public override string Secret { get; set; }
+    }
+
     [AuthorizationByAOP(Name = "interface")]
     public interface ISecured { }
 
@@ -170,6 +176,8 @@ namespace XAct.Tests
             Assert.Null(secret.GetAttributeRecursively<AuthorizationByAOPAttribute>(false));
             Assert.Equal("property", ((AuthorizationByAOPAttribute) secret.GetAttributesRecursively(typeof(AuthorizationByAOPAttribute)).Single()).Name);
             Assert.Empty(secret.GetAttributesRecursively(typeof(AuthorizationByAOPAttribute), false));
+            Assert.Equal(new[] {"grandchild", "property"}, typeof(SecuredGrandChild).GetProperty("Secret")
+                .GetAttributesRecursively(typeof(AuthorizationByAOPAttribute)).Cast<AuthorizationByAOPAttribute>().Select(a => a.Name));
         }
 
         // Job 28

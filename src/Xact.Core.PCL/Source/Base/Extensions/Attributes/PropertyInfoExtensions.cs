@@ -153,7 +153,7 @@ namespace XAct
                 IEnumerable<Attribute> r = pi.GetCustomAttributes(true).Where(x => attributeType.IsAssignableFrom(x.GetType()))
                     .Cast<Attribute>();
 
-                if (r != null)
+                if (r.Any())
                 {
                     list.AddRange(r);
                     return list.ToArray();
