@@ -86,7 +86,7 @@ namespace XAct.Collections
                 IComparable compareToX = (IComparable) propertyInfo.GetValue(x, null);
                 IComparable compareToY = (IComparable) propertyInfo.GetValue(y, null);
 
-                result = this._sortDirection.Equals(SortDirection.Ascending) ? compareToX.CompareTo(compareToY) : compareToY.CompareTo(compareToX);
+                result = this._sortDirection.Equals(SortDirection.Ascending) ? Comparer.Default.Compare(compareToX, compareToY) : Comparer.Default.Compare(compareToY, compareToX);
 
                 if (result != 0)
                 {

@@ -64,7 +64,7 @@ namespace XAct.Collections
                 IComparable compareToY = (IComparable)((IList)(object)y)[index];
 
 
-                result = this._sortDirection.Equals(SortDirection.Ascending) ? compareToX.CompareTo(compareToY) : compareToY.CompareTo(compareToX);
+                result = this._sortDirection.Equals(SortDirection.Ascending) ? Comparer.Default.Compare(compareToX, compareToY) : Comparer.Default.Compare(compareToY, compareToX);
 
                 if (result != 0)
                 {

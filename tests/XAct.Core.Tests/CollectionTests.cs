@@ -81,6 +81,10 @@ namespace XAct.Tests
             Assert.Equal("Al40 Cy30 Bo30", string.Join(" ", list));
 
             Assert.Throws<ArgumentException>(() => new GenericComparer<Person>("Height"));
+
+            var withNoName = new List<Person> {new Person {Age = 1}, People[0], People[1]};
+            withNoName.Sort(new GenericComparer<Person>("Name"));
+            Assert.Equal("1 Al40 Cy30", string.Join(" ", withNoName));
         }
 
         // Job 3
@@ -94,6 +98,10 @@ namespace XAct.Tests
 
             rows.Sort(new GenericSubListComparer<object[]>(SortDirection.Descending, 0));
             Assert.Equal("c b a", string.Join(" ", rows.Select(r => r[0])));
+
+            rows.Add(new object[] {null, 3});
+            rows.Sort(new GenericSubListComparer<object[]>(0));
+            Assert.Null(rows[0][0]);
         }
 
         // Job 4
