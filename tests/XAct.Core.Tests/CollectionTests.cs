@@ -26,6 +26,8 @@ namespace XAct.Tests
         public string Name { get; set; }
     }
 
+    public class Puppy : Dog { }
+
     public class DogWrapper : IAnimal, IHasInnerItemReadOnly
     {
         private readonly Person _person;
@@ -125,6 +127,7 @@ namespace XAct.Tests
 
             var names = new[] {"a", "A", "b"};
             Assert.Equal(new[] {"a", "b"}, names.Distinct(new FuncComparer<string>((x, y) => string.Equals(x, y, StringComparison.OrdinalIgnoreCase))));
+            Assert.Equal(2, People.Distinct(new FuncComparer<Person>((x, y) => x.Age == y.Age)).Count());
         }
 
         // Job 6
@@ -156,6 +159,10 @@ namespace XAct.Tests
             Assert.True(animals.Contains(rex));
             Assert.Equal(new[] {"Rex", "Fido"}, animals.Select(a => a.Name));
             Assert.True(animals.Remove(rex));
+            var puppy = new Puppy {Name = "Pip"};
+            animals.Add(puppy);
+            Assert.True(animals.Contains(puppy));
+            Assert.True(animals.Remove(puppy));
             Assert.Same(dogs, ((IHasInnerItemReadOnly) animals).GetInnerItem<ICollection<Dog>>());
             Assert.Throws<ArgumentNullException>(() => animals.Add(null));
         }

@@ -3,7 +3,6 @@ namespace XAct.Collections
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using System.Globalization;
     using System.Linq;
     using XAct;
     using System.Runtime.Serialization;
@@ -110,7 +109,7 @@ namespace XAct.Collections
 
         static TInnerCollectionItem ConvertInterfaceTypeBackToInnerCollectionType(TExposedAs item)
         {
-            return (TInnerCollectionItem)Convert.ChangeType(item, typeof(TInnerCollectionItem), CultureInfo.InvariantCulture);
+            return (TInnerCollectionItem)(object)item;
         }
 
 

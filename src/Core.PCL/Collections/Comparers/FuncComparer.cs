@@ -46,7 +46,8 @@ namespace XAct.Collections.Comparers
         {
             if (_keyExtractor == null)
             {
-                return obj.ToString().ToLower().GetHashCode();
+                //Only the equality function can tell which items are equal, so all items share one hash:
+                return 0;
             }
             object test = _keyExtractor(obj);
             if (test is IEnumerable<object>)
