@@ -74,6 +74,7 @@ namespace XAct.Tests
             Assert.Equal(string.Empty, ((string[]) null).JoinSafely("-"));
             Assert.Equal("a,b", new[] {"a", "b"}.JoinSafely(null));
             Assert.Equal("a-b", new List<string> {"a", "b"}.JoinSafely("-"));
+            Assert.Equal(string.Empty, ((IEnumerable<string>) null).JoinSafely("-"));
         }
 
         // Job 24

@@ -86,7 +86,7 @@ namespace XAct
         /// <returns></returns>
         public static string JoinSafely(this IEnumerable<string> strings, string separator)
         {
-            return strings.ToArray().JoinSafely(separator);
+            return (strings == null ? null : strings.ToArray()).JoinSafely(separator);
         }
       
     }
