@@ -63,8 +63,10 @@ namespace XAct.Tests
 
             Assert.Equal(new Dictionary<string, string> {{"a", "1"}, {"b", "two"}}, new Uri("http://host/path?a=1&b=two").Parameters());
             Assert.Empty(new Uri("http://host/path").Parameters());
+            Assert.Equal(new Dictionary<string, string> {{"a", ""}, {"b", "1,2"}}, new Uri("http://host/path?a&b=1&b=2").Parameters());
 
             Assert.Equal(3, Task.FromResult(3).WaitAndGetResult());
+            Assert.Throws<TimeoutException>(() => Task.Delay(1000).ContinueWith(t => 3).WaitAndGetResult(10));
 
             var bytes = new byte[] {0x0A, 0xFF, 0x41};
             Assert.Equal("0AFF41", bytes.ToHexString());

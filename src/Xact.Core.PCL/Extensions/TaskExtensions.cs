@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 
 namespace XAct
@@ -6,7 +7,10 @@ namespace XAct
     {
         public static TResult WaitAndGetResult<TResult>(this Task<TResult> task, int timeOutMilliseconds=2000)
         {
-            task.Wait(timeOutMilliseconds);
+            if (!task.Wait(timeOutMilliseconds))
+            {
+                throw new TimeoutException();
+            }
             return task.Result;
         }
     }

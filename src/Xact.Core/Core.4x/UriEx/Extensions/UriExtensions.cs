@@ -21,7 +21,9 @@ namespace XAct {
                 parameters = self.Query
                     .Substring(1)
                     .Split('&')
-                    .ToDictionary(p => p.Split('=')[0], p => p.Split('=')[1]);
+                    .Select(p => p.Split(new[] {'='}, 2))
+                    .GroupBy(p => p[0])
+                    .ToDictionary(g => g.Key, g => string.Join(",", g.Select(p => p.Length > 1 ? p[1] : string.Empty)));
             } else
                 parameters = new Dictionary<string, string>();
 
