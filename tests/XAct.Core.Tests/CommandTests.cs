@@ -100,9 +100,10 @@ namespace XAct.Tests
 
             using (var trace = new TraceCapture())
             {
-                dispatcher.Execute(processEntireChain: true, stopOnFirstException: false);
+                var failures = dispatcher.Execute(processEntireChain: true, stopOnFirstException: false);
 
                 Assert.Contains("Verbose: queued", trace.Text);
+                Assert.Equal("fails", failures.Single().Exceptions.Single().Message);
             }
             Assert.Equal(new[] {"after failure"}, RecordHandler.Records);
         }
@@ -121,7 +122,17 @@ namespace XAct.Tests
             stopAfterSuccess.Add(new RecordMessage {Text = "second"});
             stopAfterSuccess.Execute(processEntireChain: false);
 
-            Assert.Equal(new[] {"first"}, RecordHandler.Records);
+            var configuredToStopOnException = new CommandMessageDispatcher {StopOnFirstException = true};
+            configuredToStopOnException.Add(new FailMessage());
+            configuredToStopOnException.Add(new RecordMessage {Text = "skipped"});
+            configuredToStopOnException.Execute();
+
+            var configuredToStopAfterSuccess = new CommandMessageDispatcher {ProcessEntireChain = false};
+            configuredToStopAfterSuccess.Add(new RecordMessage {Text = "configured"});
+            configuredToStopAfterSuccess.Add(new RecordMessage {Text = "skipped"});
+            configuredToStopAfterSuccess.Execute();
+
+            Assert.Equal(new[] {"first", "configured"}, RecordHandler.Records);
         }
 
         // Job 11

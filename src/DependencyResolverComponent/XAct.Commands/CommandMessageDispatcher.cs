@@ -19,7 +19,7 @@ namespace XAct.Commands
         /// to process the entire chain of
         /// command messages, or break after first.
         /// </summary>
-        public bool ProcessEntireChain { get; set; }
+        public bool ProcessEntireChain { get; set; } = true;
 
         /// <summary>
         /// Determines if the Dispatcher
@@ -44,8 +44,14 @@ namespace XAct.Commands
             _queue.Enqueue(new QueuedCommandMessage {CommandMessage = commandMessage, CommandHandlerType = type});
         }
 
-        public void Execute(bool processEntireChain = true, bool stopOnFirstException = false)
+        /// <summary>
+        /// Executes the queued command messages.
+        /// An argument that is not given is read from <see cref="ProcessEntireChain"/> or <see cref="StopOnFirstException"/>.
+        /// </summary>
+        /// <returns>The responses of the command messages that failed.</returns>
+        public IEnumerable<ICommandResponse> Execute(bool? processEntireChain = null, bool? stopOnFirstException = null)
         {
+            List<ICommandResponse> failures = new List<ICommandResponse>();
             while (_queue.Count > 0)
             {
                 QueuedCommandMessage queuedCommandMessage = this._queue.Dequeue();
@@ -58,19 +64,21 @@ namespace XAct.Commands
 
                 if (TryExecute(handler, queuedCommandMessage.CommandMessage, out commandResponse))
                 {
-                    if (!processEntireChain)
+                    if (!(processEntireChain ?? ProcessEntireChain))
                     {
-                        return;
+                        return failures;
                     }
                 }
                 else
                 {
-                    if (stopOnFirstException)
+                    failures.Add(commandResponse);
+                    if (stopOnFirstException ?? StopOnFirstException)
                     {
-                        return;
+                        return failures;
                     }
                 }
             }
+            return failures;
         }
 
         private  bool TryExecute(dynamic commandMessageHandler, ICommandMessage commandMessage, out ICommandResponse commandResponse)
