@@ -410,9 +410,8 @@ namespace XAct
             string s = type.FullName;
             if (type.IsGenericType)
             {
-                s = s.Split(',')[0];
-                s = s.Replace("`1[[", "<");
-                s+= ">";
+                s = type.GetGenericTypeDefinition().FullName.Split('`')[0];
+                s += "<" + string.Join(",", type.GetGenericArguments().Select(t => t.FullNameHack())) + ">";
             }
             return s;
         }
@@ -760,8 +759,7 @@ namespace XAct
 
             // Is it empty?
             var defaultValue = (string) values[0].Value;
-            return (string.Compare(value, 0, defaultValue, 0, defaultValue.Length,
-                                   StringComparison.OrdinalIgnoreCase) != 0);
+            return (string.Compare(value, defaultValue, StringComparison.OrdinalIgnoreCase) != 0);
         }
 
         /// <summary>
@@ -915,9 +913,10 @@ namespace XAct
                     result = sb.ToString();
                     return result;
                 }
-                catch
+                catch (Exception exception)
                 {
                     serializationMethod = SerializationMethod.Base64Binary;
+                    throw new NotImplementedException("Serializing as Base64Binary is not implemented.", exception);
                 }
 
             }
