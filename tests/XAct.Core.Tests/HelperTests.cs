@@ -24,7 +24,7 @@ namespace XAct.Tests
             Assert.NotEqual(Guid.Empty, category.Id);
             Assert.True(category.Enabled);
 
-            Assert.Equal("[Resource:key/filter, ArgCount:2]", new MessageCodeMetadata("filter", "key", 2).ToString());
+            Assert.Equal("[Resource:filter/key, ArgCount:2]", new MessageCodeMetadata("filter", "key", 2).ToString());
         }
 
         // Job 32

@@ -56,7 +56,7 @@ namespace XAct.Messages
 
         public override string ToString()
         {
-            return "[Resource:{0}/{1}, ArgCount:{2}]".FormatStringInvariantCulture(_resourceKey, _resourceFilter, _argumentCount);
+            return "[Resource:{0}/{1}, ArgCount:{2}]".FormatStringInvariantCulture(_resourceFilter, _resourceKey, _argumentCount);
         }
     }
 }
