@@ -20,7 +20,7 @@ namespace XAct
             enumerableList.ValidateIsNotDefault("enumerableList");
             foreach (var item in enumerableList)
             {
-                streamOrTextWriter.WriteLine(item.ToString());
+                streamOrTextWriter.WriteLine(item == null ? null : item.ToString());
             }
 
         }
