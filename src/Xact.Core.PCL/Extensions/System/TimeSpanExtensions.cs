@@ -16,14 +16,14 @@ namespace XAct
         /// <returns></returns>
         public static TimeSpan AddRandonmess(this TimeSpan timeSpan, int fraction = 4)
         {
-            var input = (int) timeSpan.TotalMilliseconds;
+            var input = (long) timeSpan.TotalMilliseconds;
 
             double retval = (double) timeSpan.TotalMilliseconds;
 
             var r = new Random();
 
             //Calculate max rand:
-            int randMax = input/fraction;
+            long randMax = input/fraction;
 
             //Don't get too crazy:
             if (randMax > 1000)
@@ -35,7 +35,7 @@ namespace XAct
             var direction = r.Next(2);
 
             //Get a value for the time (either earlier or later):
-            int adder = r.Next(randMax);
+            int adder = r.Next((int) randMax);
 
             retval += (direction == 0 ? (-adder) : adder);
 
@@ -49,7 +49,7 @@ namespace XAct
             {
                 retval = input - randMax;
             }
-            return new TimeSpan(0, 0, 0, 0, (int) (retval));
+            return TimeSpan.FromMilliseconds((long) retval);
         }
     }
 }
