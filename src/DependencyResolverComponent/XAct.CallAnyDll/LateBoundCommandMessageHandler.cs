@@ -9,6 +9,7 @@ namespace XAct
         private Assembly _assembly;
         private Type _classType;
         private MethodInfo _targetMethod;
+        private Exception _findException;
         private IHasAssemblyAndTypeAndMethodNamesAndParameters _lastCommand;
 
         public override void Execute(IHasLateBoundCommandMessage commandMessage)
@@ -17,7 +18,7 @@ namespace XAct
 
             if (!FindElements(asNameTypeMethodParams))
             {
-                throw new ArgumentException("commandMessage");
+                throw new ArgumentException("commandMessage", _findException);
             }
 
             _targetMethod.Invoke(null, asNameTypeMethodParams.Parameters);
@@ -29,14 +30,16 @@ namespace XAct
             if (_lastCommand != lateBoundCommandMessage)
             {
                 _targetMethod = null;
+                _findException = null;
                 try
                 {
                     _assembly = Assembly.Load(lateBoundCommandMessage.AssemblyName);
                     _classType = _assembly.GetType(lateBoundCommandMessage.TypeFullName);
                     _targetMethod = _classType.GetMethod(lateBoundCommandMessage.MethodName);
                 }
-                catch
+                catch (Exception exception)
                 {
+                    _findException = exception;
                 }
                 _lastCommand = lateBoundCommandMessage;
             }
