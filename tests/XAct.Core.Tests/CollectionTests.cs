@@ -128,6 +128,7 @@ namespace XAct.Tests
             var names = new[] {"a", "A", "b"};
             Assert.Equal(new[] {"a", "b"}, names.Distinct(new FuncComparer<string>((x, y) => string.Equals(x, y, StringComparison.OrdinalIgnoreCase))));
             Assert.Equal(2, People.Distinct(new FuncComparer<Person>((x, y) => x.Age == y.Age)).Count());
+            Assert.Equal(2, new[] {new Person(), People[0], new Person()}.Distinct(new FuncComparer<Person>(p => p.Name)).Count());
         }
 
         // Job 6

@@ -38,7 +38,7 @@ namespace XAct.Collections.Comparers
             }
             else
             {
-                return first.Equals(_keyExtractor(y));
+                return object.Equals(first, _keyExtractor(y));
             }
         }
 
@@ -56,7 +56,7 @@ namespace XAct.Collections.Comparers
             }
             else
             {
-                return test.GetHashCode();
+                return test == null ? 0 : test.GetHashCode();
             }
         }
     }
