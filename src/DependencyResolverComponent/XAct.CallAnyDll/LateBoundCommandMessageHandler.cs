@@ -34,7 +34,7 @@ namespace XAct
                 try
                 {
                     _assembly = Assembly.Load(lateBoundCommandMessage.AssemblyName);
-                    _classType = _assembly.GetType(lateBoundCommandMessage.TypeFullName);
+                    _classType = _assembly.GetType(lateBoundCommandMessage.TypeFullName, true);
                     _targetMethod = _classType.GetMethod(lateBoundCommandMessage.MethodName);
                 }
                 catch (Exception exception)
