@@ -18,7 +18,7 @@ namespace XAct
         {
             var input = (long) timeSpan.TotalMilliseconds;
 
-            double retval = (double) timeSpan.TotalMilliseconds;
+            double retval = timeSpan.TotalMilliseconds;
 
             var r = new Random();
 

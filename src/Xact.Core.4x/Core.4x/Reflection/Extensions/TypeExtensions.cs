@@ -892,7 +892,7 @@ namespace XAct
                 using (var stream = new System.IO.MemoryStream())
                 {
                     new DataContractJsonSerializer(valueType).WriteObject(stream, value);
-                    result = ((TextReader)new StreamReader(stream)).ReadToEnd();
+                    result = new StreamReader(stream).ReadToEnd();
                 }
                 result = str;
                 return result;

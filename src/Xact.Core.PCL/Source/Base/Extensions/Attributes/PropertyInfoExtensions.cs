@@ -131,10 +131,10 @@ namespace XAct
                                         bool recurse = true, bool allowDescendents = true)
         {
             List<Attribute> list = allowDescendents
-                                       ? ((MemberInfo) propertyInfo).GetCustomAttributes(true)
+                                       ? propertyInfo.GetCustomAttributes(true)
                                                              .Where(x=>attributeType.IsAssignableFrom(x.GetType()))    
                                                              .Cast<Attribute>().ToList()
-                                       : ((MemberInfo) propertyInfo).GetCustomAttributes(attributeType, recurse)
+                                       : propertyInfo.GetCustomAttributes(attributeType, recurse)
                                                              .Cast<Attribute>().ToList();
 
             if (!recurse)
