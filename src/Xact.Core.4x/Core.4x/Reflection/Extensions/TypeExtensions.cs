@@ -426,10 +426,9 @@ namespace XAct
         /// </returns>
         public static bool IsAnonymous([NotNull] this Type type)
         {
-            bool x =  type.GetCustomAttributes(typeof(CompilerGeneratedAttribute), false).Count() > 0;
-            bool y = type.FullName.Contains("AnonymousType");
-            bool result = x && y;
-            return result;
+            bool isCompilerGenerated = type.GetCustomAttributes(typeof(CompilerGeneratedAttribute), false).Count() > 0;
+            bool hasAnonymousTypeName = type.FullName.Contains("AnonymousType");
+            return isCompilerGenerated && hasAnonymousTypeName;
 
         }
 
@@ -593,9 +592,7 @@ namespace XAct
             if ((result == null) || (result.Length == 0))
             { return null; }
 
-            var attribute = result.First();
-
-            return attribute;
+            return result.First();
 
         }
 
@@ -688,8 +685,7 @@ namespace XAct
         {
             try
             {
-                var o = DependencyResolver.Current.GetInstance(t, true);
-                return o as T;
+                return DependencyResolver.Current.GetInstance(t, true) as T;
             }
             catch
             {
@@ -709,10 +705,9 @@ namespace XAct
         /// <returns></returns>
         public static IEnumerable<Type> GetInterfaces([NotNull] this Type type, bool includeInherited)
         {
-            var results = (includeInherited || type.BaseType == null)
+            return (includeInherited || type.BaseType == null)
                              ? type.GetInterfaces()
                              : type.GetInterfaces().Except(type.BaseType.GetInterfaces());
-            return results;
         }
 
      
@@ -798,9 +793,7 @@ namespace XAct
                 type.ToDataContractStream(objectToSerialize, stream);
                 stream.Position = 0;
                 // open the stream and read it's content
-                string result = stream.ReadToEnd();
-
-                return result;
+                return stream.ReadToEnd();
                 
             }
         }
@@ -951,15 +944,13 @@ namespace XAct
                 using (StringReader reader = new StringReader(serializedValue))
                 {
                     var xmlSerializer = new XmlSerializer(valueType);
-                    object test = xmlSerializer.Deserialize(reader);
-                    return test;
+                    return xmlSerializer.Deserialize(reader);
                 }
             }
 
             if (serializationMethod == SerializationMethod.Json)
             {
-                object result = StringExtensions.DeserialiseFromJSON(serializedValue, valueType, Encoding.UTF8);
-                return result;
+                return StringExtensions.DeserialiseFromJSON(serializedValue, valueType, Encoding.UTF8);
             }
             throw new NotImplementedException();
 
@@ -1009,9 +1000,7 @@ namespace XAct
             var method = objectType.GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance);
 
             //Make a generic form of the method using the SAME type that the referencing form of the method uses:
-            var genericMethod = method.MakeGenericMethod(genericTypes);
-
-            return genericMethod;
+            return method.MakeGenericMethod(genericTypes);
         }
 
 
@@ -1217,8 +1206,7 @@ namespace XAct
             var sb = new StringBuilder();
             if (type.IsArray){
                 //shorten name to just end with:'[]'
-                var name = type.GetElementType().GetName(keepFullNames) + "[]";
-                return name;
+                return type.GetElementType().GetName(keepFullNames) + "[]";
             }
             else if (!type.IsGenericType)
             {
@@ -1260,11 +1248,10 @@ namespace XAct
         {
             ConstructorInfo[] constructors = type.GetConstructors(bindingFlags);
 
-            var result = constructors.Aggregate((i1, i2) =>
-                                                i1.GetParameters().Count() > i2.GetParameters().Count()
-                                                ? i1
-                                                : i2);
-            return result;
+            return constructors.Aggregate((i1, i2) =>
+                                          i1.GetParameters().Count() > i2.GetParameters().Count()
+                                          ? i1
+                                          : i2);
         }
     }
 }

@@ -15,8 +15,7 @@ namespace XAct
                 l_charArray[l_charArrayCounter + 1] = GetHexChar((b % 16));
                 l_charArrayCounter += 2;
             }
-            string l_hexString = new string(l_charArray, 0, l_charArray.Length);
-            return l_hexString;
+            return new string(l_charArray, 0, l_charArray.Length);
         }
         private static char GetHexChar(int number)
         {

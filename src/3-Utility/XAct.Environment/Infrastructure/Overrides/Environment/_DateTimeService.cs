@@ -23,8 +23,7 @@ namespace XAct.Environment
         {
             get
             {
-                DateTime now = DateTime.UtcNow.Subtract(_configuration.NowUtcOffset);
-                return now;
+                return DateTime.UtcNow.Subtract(_configuration.NowUtcOffset);
             }
         }
 

@@ -50,8 +50,7 @@ namespace XAct
         public static TAttribute GetAttributeRecursively<TAttribute>(this PropertyInfo propertyInfo, bool recurse = true)
             where TAttribute : Attribute
         {
-            object attribute = GetAttributeRecursively(propertyInfo, typeof (TAttribute), recurse);
-            return (TAttribute) attribute;
+            return (TAttribute) GetAttributeRecursively(propertyInfo, typeof (TAttribute), recurse);
         }
 
         /// <summary>
@@ -70,8 +69,7 @@ namespace XAct
             {
                 return null;
             }
-            Attribute attribute = a.First();
-            return attribute;
+            return a.First();
         }
 
         /// <summary>
