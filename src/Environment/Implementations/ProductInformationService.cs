@@ -274,7 +274,7 @@ namespace XAct.Environment.Implementations
 
         }
 
-        private string FallthruValue(Func<ProductInformation, string> methodName,
+        private string FallthruValue(Func<ProductInformation, string> valueSelector,
                                      ProductInformationType productInformationType =
                                          ProductInformationType.Default,
                                      bool allowFallthru = false)
@@ -288,7 +288,7 @@ namespace XAct.Environment.Implementations
                 {
                     continue;
                 }
-                tmpValue = methodName(productInformation);
+                tmpValue = valueSelector(productInformation);
 
 
                 if (!tmpValue.IsNullOrEmpty())

@@ -19,13 +19,13 @@ namespace XAct
         {
             public static Expression<Func<T, bool>> True<T>()
             {
-                ParameterExpression l_nullKey = System.Linq.Expressions.Expression.Parameter(typeof(T), "f");
-                return Expression.Lambda<Func<T, bool>>(Expression.Constant(true, typeof(bool)), new[] { l_nullKey });
+                ParameterExpression l_parameter = System.Linq.Expressions.Expression.Parameter(typeof(T), "f");
+                return Expression.Lambda<Func<T, bool>>(Expression.Constant(true, typeof(bool)), new[] { l_parameter });
             }
             public static Expression<Func<T, bool>> False<T>()
             {
-                ParameterExpression l_nullKey = System.Linq.Expressions.Expression.Parameter(typeof(T), "f");
-                return Expression.Lambda<Func<T, bool>>(Expression.Constant(false, typeof(bool)), new[] { l_nullKey });
+                ParameterExpression l_parameter = System.Linq.Expressions.Expression.Parameter(typeof(T), "f");
+                return Expression.Lambda<Func<T, bool>>(Expression.Constant(false, typeof(bool)), new[] { l_parameter });
             }
         }
     }

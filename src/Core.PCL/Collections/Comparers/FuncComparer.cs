@@ -49,14 +49,14 @@ namespace XAct.Collections.Comparers
                 //Only the equality function can tell which items are equal, so all items share one hash:
                 return 0;
             }
-            object test = _keyExtractor(obj);
-            if (test is IEnumerable<object>)
+            object key = _keyExtractor(obj);
+            if (key is IEnumerable<object>)
             {
-                return (int)((IEnumerable<object>)test).Aggregate((object)0, (x, y) => x.GetHashCode() ^ y.GetHashCode());
+                return (int)((IEnumerable<object>)key).Aggregate((object)0, (x, y) => x.GetHashCode() ^ y.GetHashCode());
             }
             else
             {
-                return test == null ? 0 : test.GetHashCode();
+                return key == null ? 0 : key.GetHashCode();
             }
         }
     }

@@ -15,7 +15,7 @@ namespace XAct
     /// </summary>
     public static class IDictionaryExtensions
     {
-        private static readonly CultureInfo _invariantCulture = CultureInfo.CurrentCulture;
+        private static readonly CultureInfo _currentCulture = CultureInfo.CurrentCulture;
 
 
         /// <summary>

@@ -19,35 +19,35 @@ namespace XAct
         /// <returns></returns>
         public static string StackToString<T>(this Stack<T> stack)
         {
-            IEnumerator rowEnumerator = null;
+            IEnumerator itemEnumerator = null;
 
             int commaLength = ", ".Length;
 
-            var colSpecsString = new StringBuilder();
+            var itemsString = new StringBuilder();
 
             try
             {
-                rowEnumerator = stack.GetEnumerator();
+                itemEnumerator = stack.GetEnumerator();
 
-                while (rowEnumerator.MoveNext())
+                while (itemEnumerator.MoveNext())
                 {
-                    colSpecsString.Append(rowEnumerator.Current.ToString() + ", ");
+                    itemsString.Append(itemEnumerator.Current.ToString() + ", ");
                 }
             }finally
             {
-                if (rowEnumerator is IDisposable)
+                if (itemEnumerator is IDisposable)
                 {
-                    (rowEnumerator as IDisposable).Dispose();
+                    (itemEnumerator as IDisposable).Dispose();
                 }
             }
 
-            colSpecsString.Replace("\"", "\"\"");
-            if (colSpecsString.Length >= commaLength)
+            itemsString.Replace("\"", "\"\"");
+            if (itemsString.Length >= commaLength)
             {
-                colSpecsString.Remove(colSpecsString.Length - commaLength, commaLength);
+                itemsString.Remove(itemsString.Length - commaLength, commaLength);
             }
 
-            return "\"" + colSpecsString + "\"";
+            return "\"" + itemsString + "\"";
         }
 
     }
