@@ -134,8 +134,7 @@ namespace XAct.Collections
 
             foreach (TWrappedEntity entity in _wrappedCollection)
             {
-                TEntityWrapperInterface er = BuildEntityWrapper(entity);
-                yield return er;
+                yield return BuildEntityWrapper(entity);
             }
         }
 
@@ -143,8 +142,7 @@ namespace XAct.Collections
         {
             foreach (TWrappedEntity entity in _wrappedCollection)
             {
-                TEntityWrapperInterface er = BuildEntityWrapper(entity);
-                yield return er;
+                yield return BuildEntityWrapper(entity);
 
             }
         }
